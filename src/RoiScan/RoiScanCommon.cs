@@ -20,7 +20,7 @@ namespace RoiScan
                 WriteData("Invalid Arguments");
                 return;
             }
-            string fileArg = string.Join(" ", args);
+            string fileArg = string.Join(" ", Array.ConvertAll(args, a => a.Contains(" ") ? "\"" + a + "\"" : a));
 
             // The switch needs a trailing space to match, so "/roiexelog" as the last argument
             // leaves logging off.
